@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using AllaVik.Shared.Utilities;
+
+namespace YoutubeGrabber.Updates
+{
+    /// <summary>
+    /// Singleton: the private constructor means Current is the only instance.
+    /// </summary>
+    public class AfterUpdateManager
+    {
+        private static AfterUpdateManager current = new AfterUpdateManager();
+
+        private AfterUpdateManager() { }
+
+        public static AfterUpdateManager Current
+        {
+            get { return current; }
+        }
+
+        /// <summary>
+        /// Perform routines after an update;
+        /// </summary>
+        public void PerformRoutines()
+        {
+            MoveFiles();
+        }
+
+        #region File Moving/Transferring Routine
+
+        private void MoveFiles()
+        {
+            List<string[]> ls = GetFilesArray();
+            string appPath = Application.StartupPath;
+            for (int i = 0; i < ls.Count; i++)
+            {
+                // Entries are appended to StartupPath as they are, so each path in the list should
+                // begin with a backslash, e.g. "\a.dll" becomes "C:\App\a.dll".
+                string pathOfFileToMove = appPath + ls[i][0];
+                string pathOfDestinationFile = appPath + ls[i][1];
+                // Entries whose source is already gone are skipped silently, so running this twice
+                // is harmless.
+                if (File.Exists(pathOfFileToMove))
+                {
+                    string folder = FileManager.GetFileFolder(pathOfDestinationFile);
+                    if (!Directory.Exists(folder))
+                    {
+                        Directory.CreateDirectory(folder);
+                    }
+
+                    // A copy followed by a delete is used, not File.Move, so an existing
+                    // destination is overwritten; a failed copy throws out of the whole loop.
+                    File.Copy(pathOfFileToMove, pathOfDestinationFile, true);
+                    try
+                    {
+                        // If the source is locked it stays in place, and the destination already
+                        // holds the new copy.
+                        File.Delete(pathOfFileToMove);
+                    }
+                    catch { }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Returns a list of arrays. each array contains two values. the first value is the path of the file to be
+        /// moved and the second is the destination path of that file
+        /// </summary>
+        /// <returns></returns>
+        private List<string[]> GetFilesArray() {
+
+            List<string[]> lst = new List<string[]>();
+            string filePath = Application.StartupPath + "\\MovingFiles.txt";
+            if (!File.Exists(filePath))
+            {
+                return lst;
+            }
+
+            StreamReader sr = new StreamReader(filePath);
+            // Read() consumes the first character of every line, so ReadLine returns the line
+            // without it; the file format must allow for that lost character.
+            while (sr.Read() > 0)
+            {
+                string line = sr.ReadLine();
+                // A line without ';' yields a one-element array, and MoveFiles then fails when it
+                // indexes [1].
+                string[] paths = line.Split(';');
+                lst.Add(paths);
+            }
+            sr.Close();
+
+            try
+            {
+                // The list is deleted once it has been read, so the moves are attempted only once
+                // even if some of them fail.
+                File.Delete(filePath);
+            }
+
+            catch { }
+
+            return lst;
+        }
+        #endregion
+    }
+}
