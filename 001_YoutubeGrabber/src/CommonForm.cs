@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Threading;
 using AllaVik.Business.Controls;
-using AllaVik.Business.Shared;
 using AllaVik.Business.Tools;
 using System.ComponentModel;
 using YoutubeGrabber.Properties;

@@ -35,6 +35,8 @@ namespace YoutubeGrabber
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Application.ThreadException += new ThreadExceptionEventHandler(ThreadExceptionHandler);
+            // [STAThread] already makes it so; Mono refuses to set it again on a running thread.
+            if (Thread.CurrentThread.GetApartmentState() != ApartmentState.STA)
             Thread.CurrentThread.ApartmentState = ApartmentState.STA;
 
             string url = "";

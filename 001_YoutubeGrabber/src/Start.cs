@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
-using AllaVik.Business.Activation;
 using AllaVik.Business.Controls;
 using AllaVik.Business.Multimedia;
 using AllaVik.Business.Tools;

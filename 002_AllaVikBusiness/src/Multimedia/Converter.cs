@@ -59,7 +59,7 @@ namespace AllaVik.Business.Multimedia
             FlvMovieInfo info = new FlvMovieInfo();
             var process = new Process();
             process.StartInfo.FileName = FileManager.GetFileInAppDirectory("ffmpeg.exe");
-            process.StartInfo.Arguments = "-i \"" + filePath + "\"";
+            process.StartInfo.Arguments = ArrangeArguments("-i \"" + filePath + "\"");
             process.StartInfo.UseShellExecute = false;
             process.StartInfo.RedirectStandardOutput = true;
             process.StartInfo.RedirectStandardError = true;
@@ -199,6 +199,7 @@ namespace AllaVik.Business.Multimedia
                                                                 + resolution.CommandText + " \"" + outputFile + "\"";
                 }
             }
+            conversionProcess.StartInfo.Arguments = ArrangeArguments(conversionProcess.StartInfo.Arguments);
             conversionProcess.Start();
             // Blocks this thread until ffmpeg closes standard error, but only when a progress
             // handler is set.
@@ -224,6 +225,19 @@ namespace AllaVik.Business.Multimedia
                 }
                 catch { }
             }
+        }
+
+        /// <summary>
+        /// The arguments as the ffmpeg in use takes them; this one takes them as they are built.
+        /// </summary>
+        protected virtual string ArrangeArguments(string arguments)
+        {
+            return arguments;
+        }
+
+        protected virtual double GetProgressSeconds(string outputLine)
+        {
+            return FFMpegUtilities.GetConversionProgressMovieDuration(outputLine);
         }
 
         /// <summary>
@@ -286,7 +300,7 @@ namespace AllaVik.Business.Multimedia
                     // stays 0 until then.
                     movieDurationInSeconds = movieDurationInSeconds == 0 ? FFMpegUtilities.GetInputMovieDuration(line) : movieDurationInSeconds;
 
-                    var progress = FFMpegUtilities.GetConversionProgressMovieDuration(line);
+                    var progress = GetProgressSeconds(line);
                     // For example, 45 s of a 90 s clip gives 45 / 0.9 = 50. Values are not capped
                     // at 100.
                     int progressPercentage = (int)(progress / (movieDurationInSeconds / 100));

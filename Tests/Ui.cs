@@ -1,0 +1,172 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AllaVik.Business.Tools;
+using AllaVik.Shared.Utilities;
+using Xunit;
+using YoutubeGrabber;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>
+    /// Drives the program's windows on the test's thread: starts them as Program does, pumps
+    /// their messages, clicks their controls, and answers the dialogs they open.
+    /// </summary>
+    public sealed class Ui : IDisposable
+    {
+        public readonly List<string> Messages = new List<string>();
+        public DialogResult Answer = DialogResult.OK;
+        /// <summary>Sees every other dialog first; true when it dealt with it.</summary>
+        public Func<Form, bool> Handle;
+        private readonly Timer timer = new Timer();
+
+        public Ui()
+        {
+            ResourceDispatcher.Current.ResourceFile = Application.StartupPath + "\\UI.resources";
+            ResourceDispatcher.Current.Culture = null;
+            timer.Interval = 50;
+            timer.Tick += delegate { AnswerDialogs(); };
+            timer.Start();
+        }
+
+        public static string SettingsFile
+        {
+            get { return FileManager.GetFileInLocalDataFolder(System.Configuration.ConfigurationManager.AppSettings["appTypeCode"] + "FlvConverterDefaultSettings.xml"); }
+        }
+
+        /// <summary>
+        /// Runs Program.Main with these arguments; inspect runs once the first page shows, and
+        /// the window is closed after it.
+        /// </summary>
+        public void RunMain(string[] args, Action<FormsContainer> inspect)
+        {
+            FormsContainer.Instance = null;
+            bool done = false;
+            Timer watch = new Timer();
+            watch.Interval = 100;
+            watch.Tick += delegate
+            {
+                FormsContainer form = FormsContainer.Instance;
+                if (done || form == null || !form.Visible || Page(form) == null)
+                {
+                    return;
+                }
+                done = true;
+                watch.Stop();
+                try { inspect(form); }
+                finally { form.Close(); }
+            };
+            watch.Start();
+            typeof(FormsContainer).Assembly.GetType("YoutubeGrabber.Program")
+                .GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { args });
+            watch.Stop();
+            Assert.True(done, "no window opened");
+        }
+
+        /// <summary>
+        /// The window as Program.StartForm makes it.
+        /// </summary>
+        public FormsContainer Open(string url, FormsContainer.StartType type)
+        {
+            FormsContainer.Instance = new FormsContainer(url, type);
+            FormsContainer.Instance.Show();
+            Assert.True(Pump(() => Page(FormsContainer.Instance) != null));
+            return FormsContainer.Instance;
+        }
+
+        /// <summary>
+        /// The page that shows.
+        /// </summary>
+        public static UserControl Page(Form form)
+        {
+            return form.Controls.OfType<UserControl>().FirstOrDefault(c => c.Visible);
+        }
+
+        public bool Pump(Func<bool> until, int milliseconds = 20000)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (!until())
+            {
+                if (DateTime.Now > end)
+                {
+                    return false;
+                }
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            return true;
+        }
+
+        public void Wait(int milliseconds)
+        {
+            Pump(() => false, milliseconds);
+        }
+
+        public static T Find<T>(Control root, string name) where T : Control
+        {
+            return (T)root.Controls.Find(name, true).Single();
+        }
+
+        public static void Click(Control control)
+        {
+            LinkLabel link = control as LinkLabel;
+            if (link != null)
+            {
+                Invoke(link, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(link.Links[0]));
+            }
+            else
+            {
+                Invoke(control, "OnClick", EventArgs.Empty);
+            }
+        }
+
+        public static object Invoke(object target, string method, params object[] args)
+        {
+            for (Type type = target.GetType(); type != null; type = type.BaseType)
+            {
+                MethodInfo info = type.GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (info != null)
+                {
+                    return info.Invoke(target, args);
+                }
+            }
+            throw new MissingMethodException(target.GetType().Name, method);
+        }
+
+        private void AnswerDialogs()
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+            {
+                if (form is FormsContainer || !form.Visible || form.DialogResult != DialogResult.None)
+                {
+                    continue;
+                }
+                if (Handle != null && Handle(form))
+                {
+                    continue;
+                }
+                FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                if (text != null)
+                {
+                    Messages.Add((string)text.GetValue(form));
+                    form.DialogResult = Answer;
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            timer.Stop();
+            if (FormsContainer.Instance != null && !FormsContainer.Instance.IsDisposed)
+            {
+                FormsContainer.Instance.Close();
+                Application.DoEvents();
+            }
+        }
+    }
+}
