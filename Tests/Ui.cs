@@ -34,6 +34,13 @@ namespace Tests
             timer.Start();
         }
 
+        public static string NewFolder()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            return folder;
+        }
+
         public static string SettingsFile
         {
             get { return FileManager.GetFileInLocalDataFolder(System.Configuration.ConfigurationManager.AppSettings["appTypeCode"] + "FlvConverterDefaultSettings.xml"); }

@@ -228,6 +228,7 @@ namespace YoutubeGrabber
 			{
                 ExtendedFinder finder = new ExtendedFinder(true, false);
 				finder.MovieFound += new FinderEventHandler(this.FinderMovieFound);
+                finder.SelectResolution = this.SelectResolutionHandler;
 
 				finder.FindByUrl(this.url);
 			}

@@ -52,10 +52,13 @@ namespace MovieFinder
         /// </summary>
         protected static SiteSolution FindSolution(string url)
         {
+            // A cookie's CommentUri has no form that XmlSerializer can read.
+            XmlAttributeOverrides overrides = new XmlAttributeOverrides();
+            overrides.Add(typeof(Cookie), "CommentUri", new XmlAttributes { XmlIgnore = true });
             List<SiteSolution> solutions;
             using (StreamReader reader = new StreamReader(FileManager.GetFileInAppDirectory(SolutionsFileName)))
             {
-                solutions = (List<SiteSolution>)new XmlSerializer(typeof(List<SiteSolution>)).Deserialize(reader);
+                solutions = (List<SiteSolution>)new XmlSerializer(typeof(List<SiteSolution>), overrides).Deserialize(reader);
             }
 
             foreach (SiteSolution solution in solutions)
