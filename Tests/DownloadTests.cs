@@ -49,7 +49,9 @@ namespace Tests
                 long length = new FileInfo(Path.Combine(site.Folder, "abc.mp4")).Length;
                 Assert.Contains(length / 1000 + " Kb", sizes);
                 Assert.Contains(times, t => t.EndsWith(" minutes"));
-                Assert.Equal(length, new FileInfo(Path.Combine(folder, "My clip_ part 1.mp4")).Length);
+                // Already the format's extension: nothing was converted.
+                Assert.Equal(length, new FileInfo(Directory.GetFiles(folder).Single()).Length);
+                Assert.Equal("My clip_ part 1.mp4", Path.GetFileName(Directory.GetFiles(folder).Single()));
                 Assert.Empty(ui.Messages);
             }
         }

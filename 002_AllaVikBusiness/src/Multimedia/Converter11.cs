@@ -28,7 +28,8 @@ namespace AllaVik.Business.Multimedia
         protected override string ArrangeArguments(string arguments)
         {
             Match parts = Regex.Match(arguments, "^(?<before>.*?)(?<input>-i \"[^\"]*\")(?<after>.*)$");
-            string before = parts.Groups["before"].Value.Replace(" -acodec libfaad", "");
+            // ffmpeg has no libfaad decoder now, and calls the 4mv flag mv4.
+            string before = parts.Groups["before"].Value.Replace(" -acodec libfaad", "").Replace("+4mv", "+mv4");
             before = Regex.Replace(before, @"-(mbd|flags|trellis|cmp|subcmp|g) ", "-$1:v ");
             arguments = parts.Groups["input"].Value + " " + before + Regex.Replace(parts.Groups["after"].Value, @" -b (\d+k)", " -b:v $1");
             // Paths are written with backslashes; elsewhere ffmpeg needs the system's separator.
