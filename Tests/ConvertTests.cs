@@ -50,12 +50,19 @@ namespace Tests
                 Ui.Click(Ui.Find<PictureBox>(form, "startPicture"));
                 Assert.True(ui.Pump(() => Ui.Page(form) is Complete));
                 PictureBox open = Ui.Find<PictureBox>(form, "openVideoPicture");
+                PictureBox ringtone = Ui.Find<PictureBox>(form, "makeRingtonePicture");
 
+                Ui.Click(ringtone);
+                Assert.IsType<RingtoneMaker.RingtoneMakerControl>(Ui.Page(form));
+                Assert.True(Ui.Page(form).Controls.OfType<Button>().Single().Enabled);
+                form.Pop("complete");
                 // No program here opens a video, and there is no Windows Media Player to fall back on.
                 Ui.Click(open);
                 File.Delete(Path.Combine(folder, "Done.mp4"));
                 Ui.Click(open);
-                Assert.Equal(new[] { "Can't open video", "Video file doesn't exist" }, ui.Messages);
+                form.Pop("complete");
+                Ui.Click(ringtone);
+                Assert.Equal(new[] { "Can't open video", "Video file doesn't exist", "Video file doesn't exist to import in ringtone maker." }, ui.Messages);
 
                 Ui.Click(Ui.Find<PictureBox>(form, "startNewPicture"));
                 Assert.Same(start, Ui.Page(form));

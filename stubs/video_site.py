@@ -87,6 +87,9 @@ class Handler(BaseHTTPRequestHandler):
 
 
 if __name__ == '__main__':
+    if sys.platform.startswith('linux'):
+        import ctypes, signal
+        ctypes.CDLL(None).prctl(1, signal.SIGTERM)  # PR_SET_PDEATHSIG: end with the program that started it
     server = ThreadingHTTPServer(('127.0.0.1', PORT), Handler)
     print('video site on 127.0.0.1:%d serving %s' % (PORT, FOLDER), flush=True)
     server.serve_forever()

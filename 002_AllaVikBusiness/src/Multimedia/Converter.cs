@@ -51,24 +51,12 @@ namespace AllaVik.Business.Multimedia
         }
 
         /// <summary>
-        /// With no output file given, ffmpeg only describes the input on standard error. Returns
-        /// null if any parsing step throws.
+        /// Returns null if any parsing step throws.
         /// </summary>
         public FlvMovieInfo GetFlvMovieInfo(string filePath)
         {
             FlvMovieInfo info = new FlvMovieInfo();
-            var process = new Process();
-            process.StartInfo.FileName = FileManager.GetFileInAppDirectory("ffmpeg.exe");
-            process.StartInfo.Arguments = ArrangeArguments("-i \"" + filePath + "\"");
-            process.StartInfo.UseShellExecute = false;
-            process.StartInfo.RedirectStandardOutput = true;
-            process.StartInfo.RedirectStandardError = true;
-            process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-            process.StartInfo.CreateNoWindow = true;
-            process.Start();
-            // Blocks until ffmpeg closes standard error. Standard output is redirected but never
-            // read.
-            string fullOutput = process.StandardError.ReadToEnd();
+            string fullOutput = GetFFmpegDescription(filePath);
 
             try
             {
@@ -84,12 +72,34 @@ namespace AllaVik.Business.Multimedia
             {
                 return null;
             }
-            if (!process.HasExited)
+
+            return info;
+        }
+
+        /// <summary>
+        /// With no output file given, ffmpeg only describes the input on standard error.
+        /// </summary>
+        public string GetFFmpegDescription(string filePath)
+        {
+            var process = new Process();
+            process.StartInfo.FileName = FileManager.GetFileInAppDirectory("ffmpeg.exe");
+            process.StartInfo.Arguments = ArrangeArguments("-i \"" + filePath + "\"");
+            process.StartInfo.UseShellExecute = false;
+            process.StartInfo.RedirectStandardOutput = true;
+            process.StartInfo.RedirectStandardError = true;
+            process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+            process.StartInfo.CreateNoWindow = true;
+            process.Start();
+            // Blocks until ffmpeg closes standard error. Standard output is redirected but never
+            // read.
+            string fullOutput = process.StandardError.ReadToEnd();
+            // ffmpeg may still be exiting once its output is closed; Kill on an exited process throws.
+            if (!process.WaitForExit(5000))
             {
                 process.Kill();
             }
 
-            return info;
+            return fullOutput;
         }
 
         public void Convert()
