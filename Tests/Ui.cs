@@ -69,10 +69,15 @@ namespace Tests
                 finally { form.Close(); }
             };
             watch.Start();
-            typeof(FormsContainer).Assembly.GetType("YoutubeGrabber.Program")
-                .GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { args });
+            RunProgram(args);
             watch.Stop();
             Assert.True(done, "no window opened");
+        }
+
+        public static void RunProgram(params string[] args)
+        {
+            typeof(FormsContainer).Assembly.GetType("YoutubeGrabber.Program")
+                .GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { args });
         }
 
         /// <summary>
