@@ -56,6 +56,7 @@ namespace Tests
             File.WriteAllText(Path.Combine(Application.StartupPath, "NewSetupPath.txt"), "new-setup.sh\n");
             File.WriteAllText(Path.Combine(Application.StartupPath, "new-setup.sh"), "#!/bin/sh\ntouch '" + setupRan + "'\n");
             System.Diagnostics.Process.Start("chmod", "+x \"" + Path.Combine(Application.StartupPath, "new-setup.sh") + "\"").WaitForExit();
+            FormsContainer.Instance = null;
             try
             {
                 Ui.RunProgram("update");
@@ -83,7 +84,7 @@ namespace Tests
                 {
                     File.Delete(Path.Combine(Application.StartupPath, file));
                 }
-                Directory.Delete(Path.GetDirectoryName(moved), true);
+                if (Directory.Exists(Path.GetDirectoryName(moved))) Directory.Delete(Path.GetDirectoryName(moved), true);
             }
         }
 

@@ -29,6 +29,7 @@ namespace Tests
         {
             ResourceDispatcher.Current.ResourceFile = Application.StartupPath + "\\UI.resources";
             ResourceDispatcher.Current.Culture = null;
+            System.Threading.Thread.CurrentThread.CurrentUICulture = System.Globalization.CultureInfo.InvariantCulture;
             timer.Interval = 50;
             timer.Tick += delegate { AnswerDialogs(); };
             timer.Start();
