@@ -57,6 +57,7 @@ namespace YoutubeGrabber
 
         private void EmailVideoClickHandler(object sender, LinkLabelLinkClickedEventArgs e)
         {
+            OpenMailClient(GetMailingString());
         }
 
         private void OpenMailClient(string mailingString)

@@ -228,7 +228,8 @@ namespace YoutubeGrabber
 			{
                 ExtendedFinder finder = new ExtendedFinder(true, false);
 				finder.MovieFound += new FinderEventHandler(this.FinderMovieFound);
-                finder.SelectResolution = this.SelectResolutionHandler;
+                // The popup shows on the window's thread: Mono can't paint windows of two threads at once.
+                finder.SelectResolution = resolutions => (MovieFinder.ExtendedFinder.Resolution)this.Invoke(new MovieFinder.ExtendedFinder.ResolutionSelectionHandler(this.SelectResolutionHandler), new object[] { resolutions });
 
 				finder.FindByUrl(this.url);
 			}

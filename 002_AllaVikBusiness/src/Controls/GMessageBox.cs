@@ -1,3 +1,4 @@
+using System;
 using System.Configuration;
 using System.Windows.Forms;
 
@@ -21,18 +22,31 @@ namespace AllaVik.Business.Controls
 
         public static void ShowExclamation(string text)
         {
-            MessageBox.Show(text, Title, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            Show(text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
         }
 
         public static void ShowInfo(string text)
         {
-            MessageBox.Show(text, Title, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            Show(text, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
         public static Result ShowQuestion(string text)
         {
-            return MessageBox.Show(text, Title, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK
-                ? Result.OK : Result.Cancel;
+            return Show(text, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK ? Result.OK : Result.Cancel;
+        }
+
+        /// <summary>
+        /// The box shows on the thread of the program's window, whichever thread asks: Mono can't
+        /// paint windows of two threads at once.
+        /// </summary>
+        private static DialogResult Show(string text, MessageBoxButtons buttons, MessageBoxIcon icon)
+        {
+            Form window = Application.OpenForms.Count > 0 ? Application.OpenForms[0] : null;
+            if (window != null && window.InvokeRequired)
+            {
+                return (DialogResult)window.Invoke(new Func<DialogResult>(delegate { return Show(text, buttons, icon); }));
+            }
+            return MessageBox.Show(text, Title, buttons, icon);
         }
     }
 }
