@@ -24,6 +24,7 @@ namespace Tests
         /// <summary>Sees every other dialog first; true when it dealt with it.</summary>
         public Func<Form, bool> Handle;
         private readonly Timer timer = new Timer();
+        private readonly List<FormsContainer> windows = new List<FormsContainer>();
 
         public Ui()
         {
@@ -66,6 +67,7 @@ namespace Tests
                 }
                 done = true;
                 watch.Stop();
+                windows.Add(form);
                 try { inspect(form); }
                 finally { form.Close(); }
             };
@@ -87,6 +89,7 @@ namespace Tests
         public FormsContainer Open(string url, FormsContainer.StartType type)
         {
             FormsContainer.Instance = new FormsContainer(url, type);
+            windows.Add(FormsContainer.Instance);
             FormsContainer.Instance.Show();
             Assert.True(Pump(() => Page(FormsContainer.Instance) != null));
             return FormsContainer.Instance;
@@ -179,6 +182,15 @@ namespace Tests
             {
                 FormsContainer.Instance.Close();
                 Application.DoEvents();
+            }
+            // A closed window's update check, due ten seconds after it opened, goes with it.
+            foreach (FormsContainer window in windows)
+            {
+                IDisposable check = (IDisposable)typeof(FormsContainer).GetField("updatesTimer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(window);
+                if (check != null)
+                {
+                    check.Dispose();
+                }
             }
         }
     }
