@@ -44,8 +44,7 @@ namespace Tests
             using (Ui ui = new Ui())
             {
                 string folder = Ui.NewFolder();
-                XmlUtilities.SaveDefaultSettings(new DefaultSettings(1, 2, folder, ""));
-                FormsContainer form = ui.Open(site.Add("done.mp4", "Done"), FormsContainer.StartType.Normal);
+                FormsContainer form = DownloadTests.OpenStart(ui, site.Add("done.mp4", "Done"), 1, 2, folder);
                 Start start = (Start)Ui.Page(form);
                 Ui.Click(Ui.Find<PictureBox>(form, "startPicture"));
                 Assert.True(ui.Pump(() => Ui.Page(form) is Complete));

@@ -16,11 +16,19 @@ namespace Tests
         /// </summary>
         public static FormsContainer StartDownload(Ui ui, string url, int formatIndex, string folder)
         {
-            XmlUtilities.SaveDefaultSettings(new DefaultSettings(formatIndex, 0, folder, ""));
-            FormsContainer form = ui.Open(url, FormsContainer.StartType.Normal);
+            FormsContainer form = OpenStart(ui, url, formatIndex, 0, folder);
             Ui.Click(Ui.Find<PictureBox>(form, "startPicture"));
             Assert.IsType<Download>(Ui.Page(form));
             return form;
+        }
+
+        /// <summary>
+        /// The Start page on that address, with the format, resolution and folder of the settings.
+        /// </summary>
+        public static FormsContainer OpenStart(Ui ui, string url, int formatIndex, int resolutionIndex, string folder)
+        {
+            XmlUtilities.SaveDefaultSettings(new DefaultSettings(formatIndex, resolutionIndex, folder, ""));
+            return ui.Open(url, FormsContainer.StartType.Normal);
         }
 
         public static List<string> Record(Control label)

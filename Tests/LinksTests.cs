@@ -43,8 +43,7 @@ namespace Tests
             using (Ui ui = new Ui())
             {
                 string folder = Ui.NewFolder();
-                XmlUtilities.SaveDefaultSettings(new DefaultSettings(1, 0, folder, ""));
-                FormsContainer form = ui.Open(site.Add("named.mp4", "Page title"), FormsContainer.StartType.Normal);
+                FormsContainer form = DownloadTests.OpenStart(ui, site.Add("named.mp4", "Page title"), 1, 0, folder);
                 LinkLabel setName = Ui.Find<LinkLabel>(form, "linkLabelSetFileName");
                 List<string> seen = new List<string>();
 
