@@ -24,10 +24,10 @@ namespace AllaVik.Business.Tools
         public string GetResourceValue(string key)
         {
             string value = null;
-            for (CultureInfo culture = Culture; culture != null && culture.Name != ""; culture = culture.Parent)
+            for (CultureInfo culture = Culture; value == null && culture != null && culture.Name != ""; culture = culture.Parent)
             {
                 string cultureFile = ResourceFile.Substring(0, ResourceFile.LastIndexOf('.')) + "." + culture.Name + ".resources";
-                if (value == null && File.Exists(cultureFile))
+                if (File.Exists(cultureFile))
                 {
                     value = ReadValue(cultureFile, key);
                 }
