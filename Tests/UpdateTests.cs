@@ -110,7 +110,7 @@ namespace Tests
         [Fact]
         public void SameVersionChangesNothingAndAMissingUpdaterIsReported()
         {
-            Offer(System.Configuration.ConfigurationManager.AppSettings["updateProjectName"], "1.0.0");
+            Offer(System.Configuration.ConfigurationManager.AppSettings["updateProjectName"], "1.0.0.0");
 
             string[] seen = ProgramDomain.Create().CheckThenRunUpdater();
 
