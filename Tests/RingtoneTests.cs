@@ -24,8 +24,8 @@ namespace Tests
                     Assert.True(ui.Pump(() => Ui.Page(form) is RingtoneMakerControl, 60000));
                     Assert.Contains("mp3", ConvertTests.Probe(Path.Combine(folder, "ringtone.mp3")));
                     NumericUpDown[] boxes = Ui.Page(form).Controls.OfType<NumericUpDown>().ToArray();
-                    boxes[0].Value = 1;
-                    boxes[1].Value = 2;
+                    boxes[0].Text = "2";
+                    boxes[1].Text = "2";
 
                     Ui.Click(Ui.Page(form).Controls.OfType<Button>().Single());
 
@@ -34,7 +34,7 @@ namespace Tests
                 string ringtone = Path.Combine(folder, "ringtone_ringtone.mp3");
                 Assert.Equal(new[] { "Your ringtone is ready: " + ringtone }, ui.Messages);
                 double seconds = double.Parse(ConvertTests.Probe(ringtone).Split(',')[1], System.Globalization.CultureInfo.InvariantCulture);
-                Assert.InRange(seconds, 1.9, 2.2);
+                Assert.InRange(seconds, 0.9, 1.2);
             }
         }
 

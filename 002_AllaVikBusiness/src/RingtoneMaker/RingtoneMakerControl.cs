@@ -86,6 +86,8 @@ namespace RingtoneMaker
 
         private void MakeClickHandler(object sender, EventArgs e)
         {
+            startBox.Value = Shown(startBox);
+            lengthBox.Value = Shown(lengthBox);
             Converter11 converter = new Converter11();
             converter.Format = FormatCollection.Instance.GetById(6);
             converter.Resolution = new Resolution("Ringtone", "-ss " + startBox.Value + " -t " + lengthBox.Value);
@@ -105,6 +107,16 @@ namespace RingtoneMaker
             }
             makeButton.Enabled = true;
             GMessageBox.ShowInfo("Your ringtone is ready: " + ((Converter)sender).OutputFile.Replace('\\', System.IO.Path.DirectorySeparatorChar));
+        }
+
+        /// <summary>
+        /// The number the box shows, within its bounds: Mono's NumericUpDown drops the first edit
+        /// after a value the control set itself, and keeps the old Value.
+        /// </summary>
+        private static decimal Shown(NumericUpDown box)
+        {
+            decimal shown;
+            return decimal.TryParse(box.Text, out shown) ? Math.Max(box.Minimum, Math.Min(box.Maximum, shown)) : box.Value;
         }
 
         private void AddLabel(string text, int top)
