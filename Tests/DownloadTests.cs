@@ -114,6 +114,20 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void LinkRelativeToThePageIsDownloadedFromTheSecondLookup()
+        {
+            using (VideoSite site = new VideoSite(0, true))
+            using (Ui ui = new Ui())
+            {
+                string folder = Ui.NewFolder();
+                FormsContainer form = StartDownload(ui, site.Add("rel.mp4", "Relative"), 1, folder);
+
+                Assert.True(ui.Pump(() => Ui.Page(form) is Complete));
+                Assert.Equal(new FileInfo(Path.Combine(site.Folder, "rel.mp4")).Length, new FileInfo(Path.Combine(folder, "Relative.mp4")).Length);
+            }
+        }
+
         [Theory]
         [InlineData("http://www.example.com/videos/1", "SiteNotSupportedMessage")]
         [InlineData("http://www.youtube.com/watch?v=missing", "MovieNotFoundMessage")]

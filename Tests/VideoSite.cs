@@ -16,14 +16,14 @@ namespace Tests
         public readonly string Folder = Ui.NewFolder();
         private readonly Process server;
 
-        public VideoSite(int bytesPerSecond = 0)
+        public VideoSite(int bytesPerSecond = 0, bool relativeLinks = false)
         {
             TcpListener free = new TcpListener(IPAddress.Loopback, 0);
             free.Start();
             int port = ((IPEndPoint)free.LocalEndpoint).Port;
             free.Stop();
             server = Process.Start(new ProcessStartInfo("python3",
-                string.Format("\"{0}\" \"{1}\" {2} {3}", Path.Combine(Application.StartupPath, "..", "stubs", "video_site.py"), Folder, port, bytesPerSecond))
+                string.Format("\"{0}\" \"{1}\" {2} {3} {4}", Path.Combine(Application.StartupPath, "..", "stubs", "video_site.py"), Folder, port, bytesPerSecond, relativeLinks ? "relative" : ""))
             { UseShellExecute = false, RedirectStandardOutput = true });
             server.StandardOutput.ReadLine();
             WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);

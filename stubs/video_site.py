@@ -9,7 +9,8 @@ the YouTube solution in SiteSolutions.xml reads, and the file itself with its le
   ID.QUALITY.EXT    one link for each quality (ID.360p.flv, ID.720p.flv)
   ID.txt            optional: the title on its first line, the description after it
 
-An unknown video is 404. Usage: video_site.py FOLDER [PORT [BYTES_PER_SECOND]]
+An unknown video is 404. Usage: video_site.py FOLDER [PORT [BYTES_PER_SECOND [relative]]]; with
+"relative" the pages link each file relative to the page (videos/ID.EXT), as some sites do.
 """
 import html
 import mimetypes
@@ -22,6 +23,7 @@ from urllib.parse import parse_qs, urlsplit
 FOLDER = sys.argv[1]
 PORT = int(sys.argv[2]) if len(sys.argv) > 2 else 8090
 RATE = int(sys.argv[3]) if len(sys.argv) > 3 else 0
+RELATIVE = len(sys.argv) > 4 and sys.argv[4] == 'relative'
 mimetypes.add_type('video/x-flv', '.flv')
 
 
@@ -60,8 +62,9 @@ class Handler(BaseHTTPRequestHandler):
             page = '<html><head><title>%s</title>\n<meta name="title" content="%s">\n<meta name="description" content="%s">\n</head><body>\n' % (
                 html.escape(title), html.escape(title), html.escape(description))
             for quality, name in links:
-                page += '<a class="video" data-quality="%s" href="http://%s/videos/%s">%s</a>\n' % (
-                    quality, self.headers.get('Host', 'www.youtube.com'), name, quality or 'video')
+                site = '' if RELATIVE else 'http://%s/' % self.headers.get('Host', 'www.youtube.com')
+                page += '<a class="video" data-quality="%s" href="%svideos/%s">%s</a>\n' % (
+                    quality, site, name, quality or 'video')
             return self.send(page.encode('utf-8'), 'text/html; charset=utf-8', with_body)
         name = os.path.basename(url.path)
         path = os.path.join(FOLDER, name)

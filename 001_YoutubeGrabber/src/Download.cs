@@ -77,6 +77,7 @@ namespace YoutubeGrabber
 		private DateTime startTime;
 		private SmartDownloader downloadClient;
         private ExtendedFinder finder;
+        private Movie movie;
 
 		#endregion
 
@@ -320,7 +321,7 @@ namespace YoutubeGrabber
 
         private void DownloadMovie()
         {
-            DisplayMovieInformation(this.finder.Result);
+            DisplayMovieInformation(this.movie);
             this.SetProgress(null);
 
             this.downloadClient = new SmartDownloader();
@@ -332,7 +333,7 @@ namespace YoutubeGrabber
             // the file name sanitiser before use.
             if (this.outputFile == "")
             {
-                this.outputFile = FileManager.MakeFileNameSafe(finder.Result.Name);
+                this.outputFile = FileManager.MakeFileNameSafe(movie.Name);
             }
             else
             {
@@ -340,13 +341,13 @@ namespace YoutubeGrabber
             }
             // The downloaded file name uses the source extension, which later decides whether
             // conversion is needed.
-            downloadClient.DownloadFileAsync(finder.Result.MovieUrl, path + "\\" + this.outputFile + @extension);
+            downloadClient.DownloadFileAsync(movie.MovieUrl, path + "\\" + this.outputFile + @extension);
         }
 
 
 		public void FinderMovieFound(object sender, EventArgs e)
 		{
-			// The finder is stored for DownloadMovie, which reads its Result later.
+			// The finder is stored; DownloadMovie reads the movie kept below.
 			ExtendedFinder finder = sender as ExtendedFinder;
             this.finder = finder;
 			Movie movie = finder.Result;
@@ -383,8 +384,8 @@ namespace YoutubeGrabber
 				}
 			}
 
-			// The movie found by the fallback is used only for the extension lookup; DownloadMovie
-			// still reads the finder's own result.
+			// The movie found by the fallback, where it ran, is the one DownloadMovie fetches.
+			this.movie = movie;
 			this.GetSourceFileExtension(movie.MovieUrl);
 
         }
