@@ -51,8 +51,8 @@ namespace Tests
             string setupRan = Path.Combine(Ui.NewFolder(), "setup-ran");
             File.WriteAllText(marker, "");
             File.WriteAllText(Path.Combine(Application.StartupPath, "to-move.txt"), "moved");
-            // AfterUpdateManager reads each line without its first character.
-            File.WriteAllText(Path.Combine(Application.StartupPath, "MovingFiles.txt"), "x\\to-move.txt;\\sub\\moved.txt\n");
+            // Each line names a path under the program's folder and where it goes; a blank line names no move.
+            File.WriteAllText(Path.Combine(Application.StartupPath, "MovingFiles.txt"), "\\to-move.txt;\\sub\\moved.txt\n\n");
             File.WriteAllText(Path.Combine(Application.StartupPath, "NewSetupPath.txt"), "new-setup.sh\n");
             File.WriteAllText(Path.Combine(Application.StartupPath, "new-setup.sh"), "#!/bin/sh\ntouch '" + setupRan + "'\n");
             System.Diagnostics.Process.Start("chmod", "+x \"" + Path.Combine(Application.StartupPath, "new-setup.sh") + "\"").WaitForExit();
@@ -65,7 +65,11 @@ namespace Tests
                 Ui.RunProgram("uninstall");
 
                 // A new setup starts, so the window does not show.
-                Ui.RunProgram();
+                using (Ui ui = new Ui())
+                {
+                    Ui.RunProgram();
+                    Assert.Empty(ui.Messages);
+                }
                 Assert.True(File.Exists(marker));
                 Assert.Equal("moved", File.ReadAllText(moved));
                 Assert.Equal(4, Installed().Length);
@@ -76,7 +80,12 @@ namespace Tests
                 using (Ui ui = new Ui())
                 {
                     ui.RunMain(new string[0], form => Assert.Empty(Installed()));
+                    // The next update's first start does not start the same setup again.
+                    File.Delete(setupRan);
+                    Ui.RunProgram("update");
+                    ui.RunMain(new string[0], form => Assert.False(File.Exists(setupRan)));
                 }
+                Ui.RunProgram("uninstall");
             }
             finally
             {

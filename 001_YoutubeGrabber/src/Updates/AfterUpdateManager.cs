@@ -79,15 +79,15 @@ namespace YoutubeGrabber.Updates
             }
 
             StreamReader sr = new StreamReader(filePath);
-            // Read() consumes the first character of every line, so ReadLine returns the line
-            // without it; the file format must allow for that lost character.
-            while (sr.Read() > 0)
+            string line;
+            while ((line = sr.ReadLine()) != null)
             {
-                string line = sr.ReadLine();
-                // A line without ';' yields a one-element array, and MoveFiles then fails when it
-                // indexes [1].
+                // A line without ';', such as a blank one, names no move and is skipped.
                 string[] paths = line.Split(';');
-                lst.Add(paths);
+                if (paths.Length > 1)
+                {
+                    lst.Add(paths);
+                }
             }
             sr.Close();
 

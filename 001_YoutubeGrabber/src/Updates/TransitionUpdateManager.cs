@@ -19,9 +19,10 @@ namespace YoutubeGrabber.Updates
             //First of all if there is a setup path file in the application directory, then copy it to the appdata folder. path must be in the first line
             if (File.Exists(FileManager.GetFileInAppDirectory(CONTAINER_FILE_NAME)))
             {
-                // File.Copy is called without overwrite, so it throws if the local data folder
-                // already holds the file.
-                File.Copy(FileManager.GetFileInAppDirectory(CONTAINER_FILE_NAME), ContainerPath);
+                // The copy replaces one left by a failed launch, and the original goes, so the
+                // setup is not started again at later checks.
+                File.Copy(FileManager.GetFileInAppDirectory(CONTAINER_FILE_NAME), ContainerPath, true);
+                File.Delete(FileManager.GetFileInAppDirectory(CONTAINER_FILE_NAME));
             }
 
             if (File.Exists(ContainerPath))
