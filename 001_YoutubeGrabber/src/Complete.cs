@@ -51,6 +51,7 @@ namespace YoutubeGrabber
             // The path is quoted so that spaces in it do not split it into several arguments.
             process.StartInfo.Arguments = "\"" + outputFile + "\"";
             process.Start();
+            process.Dispose();
 
             return true;
         }
@@ -75,7 +76,7 @@ namespace YoutubeGrabber
             System.Text.StringBuilder tafBody = new System.Text.StringBuilder();
 
             tafBody.Append("mailto:");
-            tafBody.Append("&subject=Get your FREE copy of "
+            tafBody.Append("?subject=Get your FREE copy of "
                + ConfigurationManager.AppSettings["appName"] + " today at ");
             tafBody.Append("&body=" +
                 "Install AllaVik and " +
@@ -105,6 +106,7 @@ namespace YoutubeGrabber
                         Process proc = new Process();
                         proc.StartInfo.FileName = outputFile;
                         proc.Start();
+                        proc.Dispose();
                     }
                     catch
                     {

@@ -74,10 +74,10 @@ namespace YoutubeGrabber
         //Handles UI thread exceptions
         public static void ThreadExceptionHandler(object sender, ThreadExceptionEventArgs e)
         {
-            // ExitHandler is added again on every unhandled exception, so several errors leave it
-            // subscribed several times. Exceptions other than NonCriticalException are passed as
-            // critical.
+            // ExitHandler is subscribed once however many errors come. Exceptions other than
+            // NonCriticalException are passed as critical.
             ErrorManager current = ErrorManager.Current;
+            current.ExitApplicationHandler -= new EventHandler(ExitHandler);
             current.ExitApplicationHandler += new EventHandler(ExitHandler);
             ErrorManager.Current.HandleError(
                 e.Exception.StackTrace, e.Exception.Message, (e.Exception is NonCriticalException) ? false : true);

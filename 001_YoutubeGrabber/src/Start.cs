@@ -43,20 +43,18 @@ namespace YoutubeGrabber
             formatCombo.SelectedIndexChanged += new EventHandler(FormatChangedHandler);
             this.ParentChanged += new EventHandler(Start_ParentChanged);
 
-            // The default constructor also subscribes to UpdatesFound through this(""), so a form
-            // built that way has UpdatesFoundHandler attached twice.
             FormsContainer.Instance.UpdatesFound += new EventHandler(UpdatesFoundHandler);
         }
 
         /// <summary>
         /// The parent form is only known once the control is placed, so the closing hook is
-        /// attached here; every re-parenting adds another handler and settings are then saved once
-        /// per handler.
+        /// attached here, once per form.
         /// </summary>
         void Start_ParentChanged(object sender, EventArgs e)
         {
             if (this.ParentForm != null)
             {
+                this.ParentForm.FormClosing -= new FormClosingEventHandler(ParentFormFormClosingHandler);
                 this.ParentForm.FormClosing += new FormClosingEventHandler(ParentFormFormClosingHandler);
             }
         }
@@ -68,7 +66,6 @@ namespace YoutubeGrabber
 
         public Start() : this("")
         {
-            FormsContainer.Instance.UpdatesFound += new EventHandler(UpdatesFoundHandler);
         }
 
         /// <summary>
@@ -130,6 +127,7 @@ namespace YoutubeGrabber
                 GMessageBox.ShowExclamation(ex.Message);
                 SetFilePathInTextBox();
             }
+            fd.Dispose();
         }
 
         /// <summary>
