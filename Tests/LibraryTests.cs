@@ -98,6 +98,13 @@ namespace Tests
 
                 ui.Wait(1500);
                 Assert.Equal(new[] { Color.OrangeRed, Color.Green, Color.OrangeRed, Color.Green, Color.OrangeRed, Color.Green }, colours);
+
+                // Blinking again while the blink colour shows still ends on the label's own colour.
+                BlinkTimer.Blink(label);
+                Assert.True(ui.Pump(() => label.ForeColor == Color.OrangeRed));
+                BlinkTimer.Blink(label);
+                ui.Wait(1500);
+                Assert.Equal(Color.Green, label.ForeColor);
             }
         }
 

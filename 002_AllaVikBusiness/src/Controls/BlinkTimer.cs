@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 
@@ -16,6 +17,7 @@ namespace AllaVik.Business.Controls
         private Color blinkColor = Color.OrangeRed;
         private int blinkCountMax = 6;
         private Control control;
+        private static readonly Dictionary<Control, BlinkTimer> running = new Dictionary<Control, BlinkTimer>();
 
         /// <summary>
         /// Constructor for blinkTimer superclass.
@@ -35,8 +37,15 @@ namespace AllaVik.Business.Controls
         /// <param name="controlToBlink">A control that you want to make blink</param>
         public static void Blink(Control controlToBlink) 
         {
-            // Each call creates its own timer, so the count and original colour are kept per call.
-            BlinkTimer blinkTimer = new BlinkTimer(controlToBlink);
+            // A control already blinking starts its blink over, keeping the colour it had before.
+            BlinkTimer blinkTimer;
+            if (running.TryGetValue(controlToBlink, out blinkTimer))
+            {
+                blinkTimer.BlinkCount = 0;
+                return;
+            }
+            blinkTimer = new BlinkTimer(controlToBlink);
+            running[controlToBlink] = blinkTimer;
             blinkTimer.Interval = 100; // faster than 100 is sometimes to fast for the eye to notice. It can only be slowed if desired.
             // This is a Windows Forms timer, so ticks run on the UI thread and may set ForeColor
             // directly. Blink must be called from a thread with a message loop.
@@ -62,6 +71,8 @@ namespace AllaVik.Business.Controls
                 blinkTimer.Stop();
                 // Return to zero state or your own color. Whichever you set.
                 blinkTimer.Control.ForeColor = blinkTimer.OwnColor;
+                running.Remove(blinkTimer.Control);
+                blinkTimer.Dispose();
                 blinkTimer = null;
             }
             else // blink..

@@ -11,12 +11,11 @@ namespace AllaVik.Business.Controls
         /// <summary>
         /// Redefines ForeColor property to represent active link color for blinking effect.
         /// </summary>
-        public new System.Drawing.Color ForeColor 
+        public override System.Drawing.Color ForeColor 
         {
             get
             {
-                // This hides rather than overrides ForeColor. Code holding the label as Control or
-                // LinkLabel, such as BlinkTimer, sets the base ForeColor instead.
+                // Overridden, so code holding the label as Control, such as BlinkTimer, reaches it too.
                 return this.ActiveLinkColor;
             }
             set
