@@ -113,6 +113,7 @@ namespace AllaVik.Business.Controls
             this.mouseOn = mouseOn;
             this.active = active;
             this.tooltip = new ToolTip();
+            this.tooltip_string = tooltip;
             this.tooltip.SetToolTip(this, tooltip);
             this.tooltip.ShowAlways = true;
             InitStyles();
@@ -145,6 +146,7 @@ namespace AllaVik.Business.Controls
         protected override void OnSizeChanged(EventArgs e)
         {
             // Images are drawn stretched to the current size, so a resize needs a full repaint.
+            base.OnSizeChanged(e);
             this.Invalidate();
         }
 
@@ -153,6 +155,7 @@ namespace AllaVik.Business.Controls
         /// </summary>
         protected override void OnLocationChanged(EventArgs e)
         {
+            base.OnLocationChanged(e);
             this.Invalidate();
         }
 
@@ -163,6 +166,7 @@ namespace AllaVik.Business.Controls
         {
             // OnPaint works out the state from the cursor position and Capture, so mouse handlers
             // only need to request a repaint.
+            base.OnMouseEnter(e);
             this.Invalidate();
         }
 
@@ -171,6 +175,7 @@ namespace AllaVik.Business.Controls
         /// </summary>
         protected override void OnMouseLeave(EventArgs e)
         {
+            base.OnMouseLeave(e);
             this.Invalidate();
         }
 
@@ -179,6 +184,7 @@ namespace AllaVik.Business.Controls
         /// </summary>
         protected override void OnMouseDown(MouseEventArgs e)
         {
+            base.OnMouseDown(e);
             this.Invalidate();
         }
 
@@ -187,6 +193,7 @@ namespace AllaVik.Business.Controls
         /// </summary>
         protected override void OnMouseUp(MouseEventArgs e)
         {
+            base.OnMouseUp(e);
             this.Invalidate();
         }
 
