@@ -94,6 +94,22 @@ namespace Tests
             Assert.Equal("", MovieUtilities.InsertBitrate("", "-b 200k"));
         }
 
+        [Fact]
+        public void ConvertingInPlaceWritesTheResultBesideTheInput()
+        {
+            string folder = Ui.NewFolder();
+            VideoSite.MakeClip(Path.Combine(folder, "clip.mp4"), 1);
+            Converter11 converter = new Converter11 { Format = FormatCollection.Instance.GetById(2), Resolution = new Resolution("Small", "-s 80x60") };
+            converter.InputFile = converter.OutputFile = folder.Replace('/', '\\') + "\\clip.mp4";
+            System.Threading.ManualResetEvent ended = new System.Threading.ManualResetEvent(false);
+            converter.ConvertationEnded += delegate { ended.Set(); };
+
+            converter.Convert(false);
+
+            Assert.True(ended.WaitOne(30000));
+            Assert.Contains("h264", Probe(Path.Combine(folder, "clip_result.mp4")));
+        }
+
         /// <summary>
         /// The codecs of the file's streams, as ffprobe reads them.
         /// </summary>

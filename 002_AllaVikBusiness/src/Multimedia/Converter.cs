@@ -98,6 +98,7 @@ namespace AllaVik.Business.Multimedia
             {
                 process.Kill();
             }
+            process.Dispose();
 
             return fullOutput;
         }
@@ -123,14 +124,14 @@ namespace AllaVik.Business.Multimedia
             // Takes the last four characters as the extension, so "clip.flv" gives ".flv". This
             // assumes a three-letter extension.
             string inputFormat = InputFile.Remove(0, InputFile.Length - 4);
-            // && binds tighter than ||. Conversion is skipped when the extension matches, the
-            // source is to be deleted, and there is no -r or -s option. It is also skipped when
-            // both paths are equal. The input file is kept in either case.
-            if (format.Extension == inputFormat && deleteFlv && !Resolution.CommandText.ToLower().Contains("-r") && !Resolution.CommandText.ToLower().Contains("-s") || inputFile == outputFile)
+            // Conversion is skipped when the extension matches, the source is to be deleted, and
+            // there is no -r or -s option. The input file is kept then.
+            if (format.Extension == inputFormat && deleteFlv && !Resolution.CommandText.ToLower().Contains("-r") && !Resolution.CommandText.ToLower().Contains("-s"))
             {
                 if (ConvertationEnded != null) ConvertationEnded(this, EventArgs.Empty);
                 return;
             }
+            // Converting in place writes a "_result" file beside the input.
             if (inputFile == outputFile)
             {
                 this.outputFile = FileManager.GetFileFolder(outputFile) + @"\" +
@@ -211,8 +212,7 @@ namespace AllaVik.Business.Multimedia
             }
             conversionProcess.StartInfo.Arguments = ArrangeArguments(conversionProcess.StartInfo.Arguments);
             conversionProcess.Start();
-            // Blocks this thread until ffmpeg closes standard error, but only when a progress
-            // handler is set.
+            // Blocks this thread until ffmpeg closes standard error.
             SendBackConversionProgress();
             // After StopConversion, ConvertationEnded is not raised.
             if (!conversionStopped)
@@ -320,6 +320,11 @@ namespace AllaVik.Business.Multimedia
                     }
                 }
                 sr.Close();
+            }
+            else
+            {
+                // Read all the same: unread, a full pipe would stop ffmpeg.
+                conversionProcess.StandardError.ReadToEnd();
             }
         }
     }
