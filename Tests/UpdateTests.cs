@@ -34,7 +34,7 @@ namespace Tests
         /// <summary>
         /// Starts the program, waits past its update check, then uses each way to run the
         /// updater: the Start page's link, the tray icon's left click, the balloon and the menu.
-        /// Gives the link's text, whether a balloon showed, then the messages.
+        /// Gives the link's text, whether a balloon showed on the window's thread, then the messages.
         /// </summary>
         public string[] CheckThenRunUpdater()
         {
@@ -52,7 +52,7 @@ namespace Tests
                     watch.Stop();
                     ui.Wait(11000);
                     seen.Add(Ui.Find<LinkLabel>(form, "linkLabelUpdates").Text);
-                    seen.Add(Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name.Contains("Balloon")).ToString());
+                    seen.Add(Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name.Contains("Balloon") && !f.InvokeRequired).ToString());
                     Ui.Click(Ui.Find<LinkLabel>(form, "linkLabelUpdates"));
                     Ui.Invoke(form, "NotifyIconClickHandler", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
                     Ui.Invoke(form, "UpdatesBaloonClickHandler", null, EventArgs.Empty);

@@ -173,8 +173,13 @@ namespace YoutubeGrabber
 			if(new UpdatesManager().AreThereNewUpdates())
 			{
 				OnUpdatesFound(this, EventArgs.Empty);
-				notifyIconCE.Visible = true;
-				notifyIconCE.ShowBalloonTip(10000, "AllaVik", "Updates available. Click here for more details.", ToolTipIcon.Info);
+				// The tray icon and its balloon are windows: they show from the window's thread,
+				// whose message loop paints them and takes their clicks.
+				this.BeginInvoke(new MethodInvoker(delegate
+				{
+					notifyIconCE.Visible = true;
+					notifyIconCE.ShowBalloonTip(10000, "AllaVik", "Updates available. Click here for more details.", ToolTipIcon.Info);
+				}));
 			}
 		}
 
