@@ -192,6 +192,11 @@ namespace Tests
                     check.Dispose();
                 }
             }
+            // Mono paints links with fonts it leaves to the finalizer, and libgdiplus can free a
+            // font wrongly while another thread draws text: the closed windows' fonts go now,
+            // while nothing draws.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
         }
     }
 }
