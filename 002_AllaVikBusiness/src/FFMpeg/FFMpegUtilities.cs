@@ -10,7 +10,7 @@ namespace AllaVik.Business.FFMpeg
             var duration = new TimeSpan();
             // An empty or unparsable string, such as "N/A", yields 0, and progress code treats 0
             // as an unknown duration.
-            if (TimeSpan.TryParse(GetInpupMovieDuartionTimeString(outputLine), out duration))
+            if (TimeSpan.TryParse(GetInputMovieDurationTimeString(outputLine), out duration))
             {
                 return duration.TotalSeconds;
             }
@@ -22,7 +22,7 @@ namespace AllaVik.Business.FFMpeg
         /// Returns the text after "  Duration: " up to the first comma. For example, "  Duration:
         /// 00:01:30.50, start: 0" gives "00:01:30.50". Lines without that exact prefix give "".
         /// </summary>
-        private static string GetInpupMovieDuartionTimeString(string outputLine)
+        private static string GetInputMovieDurationTimeString(string outputLine)
         {
             string time = "";
             string durationSection = "  Duration: ";
@@ -52,7 +52,7 @@ namespace AllaVik.Business.FFMpeg
         public static double GetConversionProgressMovieDuration(string outputLine)
         {
             double duration = 0;
-            if (double.TryParse(GetConversionProgressMovieDurationDurationString(outputLine),
+            if (double.TryParse(GetConversionProgressMovieDurationString(outputLine),
                                 NumberStyles.AllowDecimalPoint,
                                 new CultureInfo("en-US"),
                                 out duration))
@@ -68,7 +68,7 @@ namespace AllaVik.Business.FFMpeg
         public static double GetConversion11ProgressMovieDuration(string outputLine)
         {
             var duration = new TimeSpan();
-            if (TimeSpan.TryParse(GetConversionProgressMovieDurationDurationString(outputLine), out duration))
+            if (TimeSpan.TryParse(GetConversionProgressMovieDurationString(outputLine), out duration))
             {
                 return duration.TotalSeconds;
             }
@@ -76,7 +76,7 @@ namespace AllaVik.Business.FFMpeg
             return 0;
         }
 
-        private static string GetConversionProgressMovieDurationDurationString(string outputLine)
+        private static string GetConversionProgressMovieDurationString(string outputLine)
         {
             string time = "";
             // Any line starting with "frame=" or "size=" must contain "time=". Otherwise IndexOf
