@@ -55,7 +55,7 @@ namespace Tests
                     seen.Add(Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name.Contains("Balloon") && !f.InvokeRequired).ToString());
                     Ui.Click(Ui.Find<LinkLabel>(form, "linkLabelUpdates"));
                     Ui.Invoke(form, "NotifyIconClickHandler", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
-                    Ui.Invoke(form, "UpdatesBaloonClickHandler", null, EventArgs.Empty);
+                    Ui.Invoke(form, "UpdatesBalloonClickHandler", null, EventArgs.Empty);
                     Ui.Invoke(form, "MenuItemUpdatesClickHandler", null, EventArgs.Empty);
                     form.Close();
                 };

@@ -17,7 +17,6 @@ namespace YoutubeGrabber
 	{
 		private static FormsContainer instance;
 		private System.Threading.Timer updatesTimer;
-		private bool asRingtone = false;
 		private StartType startType;
 		private string url;
 		private System.ComponentModel.IContainer components = null;
@@ -53,7 +52,7 @@ namespace YoutubeGrabber
 			this.notifyIconCE.ContextMenuStrip = this.contextMenuStrip;
 			this.notifyIconCE.Icon = ((System.Drawing.Icon)(resources.GetObject("notifyIconCE.Icon")));
 			this.notifyIconCE.Visible = true;
-			this.notifyIconCE.BalloonTipClicked += new System.EventHandler(this.UpdatesBaloonClickHandler);
+			this.notifyIconCE.BalloonTipClicked += new System.EventHandler(this.UpdatesBalloonClickHandler);
 			this.notifyIconCE.MouseClick += new System.Windows.Forms.MouseEventHandler(this.NotifyIconClickHandler);
 			// 
 			// contextMenuStrip
@@ -114,7 +113,7 @@ namespace YoutubeGrabber
 		{
 			get
 			{
-				return FormsContainer.instance;
+				return instance;
 			}
 			set
 			{
@@ -184,10 +183,9 @@ namespace YoutubeGrabber
 		}
 
 		/// <summary>
-		/// This overload launches the updater rather than checking; it is shared by the tray click,
-		/// balloon click and menu item.
+		/// Launches the updater; shared by the tray click, balloon click and menu item.
 		/// </summary>
-		private void CheckForUpdates()
+		private void RunUpdater()
 		{
 			if(!new UpdatesManager().RunUpdater())
 			{
@@ -200,18 +198,18 @@ namespace YoutubeGrabber
 			// Only a left click launches the updater; right click opens the context menu.
 			if(e.Button == MouseButtons.Left)
 			{
-				this.CheckForUpdates();
+				this.RunUpdater();
 			}
 		}
 
-		private void UpdatesBaloonClickHandler(object sender, EventArgs e)
+		private void UpdatesBalloonClickHandler(object sender, EventArgs e)
 		{
-			this.CheckForUpdates();
+			this.RunUpdater();
 		}
 
 		private void MenuItemUpdatesClickHandler(object sender, EventArgs e)
 		{
-			this.CheckForUpdates();
+			this.RunUpdater();
 		}
 	}
 }
