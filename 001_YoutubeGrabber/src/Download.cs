@@ -30,7 +30,7 @@ namespace YoutubeGrabber
         /// <summary>
         /// Source extension assumed until the download helper reports one.
         /// </summary>
-        private string @extension = ".flv";
+        private string extension = ".flv";
 		private System.ComponentModel.IContainer components = null;
 
 		#region Windows Form Designer generated code
@@ -156,10 +156,10 @@ namespace YoutubeGrabber
 					// time read "N/A".
 					if (e.TotalBytesToReceive == -1)
 					{
-						int percentage2 = 80;
-						this.progressImage.Width = 247 * percentage2 / 100;
+						int percentage = 80;
+						this.progressImage.Width = 247 * percentage / 100;
 						this.sizeValue.Text = "N/A";
-						this.percentLabel.Text = percentage2.ToString() + "%";
+						this.percentLabel.Text = percentage.ToString() + "%";
 						this.labelRemaining.Text = "N/A";
 							
 					}
@@ -312,7 +312,7 @@ namespace YoutubeGrabber
                 // The default ".flv" stays when the helper reports an empty extension.
                 if(downloadInfo.FileExtension != "")
                 {
-                    @extension = downloadInfo.FileExtension;
+                    extension = downloadInfo.FileExtension;
                 }
                 DownloadMovie();
             }
@@ -341,7 +341,7 @@ namespace YoutubeGrabber
             }
             // The downloaded file name uses the source extension, which later decides whether
             // conversion is needed.
-            downloadClient.DownloadFileAsync(movie.MovieUrl, path + "\\" + this.outputFile + @extension);
+            downloadClient.DownloadFileAsync(movie.MovieUrl, path + "\\" + this.outputFile + extension);
         }
 
 
@@ -401,13 +401,11 @@ namespace YoutubeGrabber
 
 		private void DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
 		{
-			AsyncCompletedEventArgs result = e;
-
-			if(!result.Cancelled && result.Error == null)
+			if(!e.Cancelled && e.Error == null)
 			{
 				// When the source extension already matches the target format, conversion is
 				// skipped and the bar jumps straight to 100% and completion.
-				if(this.format.Extension == @extension)
+				if(this.format.Extension == extension)
 				{
 					WorkAroundHDissue();
 				}
@@ -418,7 +416,7 @@ namespace YoutubeGrabber
 					converter.ConvertationEnded += new Converter11.ConverEventHandler(this.ConvertationEnded);
 					converter.Format = this.format;
 					converter.Resolution = this.resolution;
-					converter.InputFile = path + "\\" + this.outputFile + @extension;
+					converter.InputFile = path + "\\" + this.outputFile + extension;
 					converter.OutputFile = path + "\\" + this.outputFile + this.format.Extension;
 
 					converter.ProgressHandler = new Conversion11ProgressDelegate(this.ConversionProgressChanged);
@@ -430,9 +428,9 @@ namespace YoutubeGrabber
 			{
 				// Cancellation shows nothing here, since the cancel handler already moved to the
 				// start screen.
-				if (result.Error != null && !result.Cancelled)
+				if (e.Error != null && !e.Cancelled)
 				{
-					ErrorManager.Current.HandleError(result.Error.StackTrace, result.Error.Message + " " + ResourceDispatcher.Current.GetResourceValue("FirewallMessage"), false);
+					ErrorManager.Current.HandleError(e.Error.StackTrace, e.Error.Message + " " + ResourceDispatcher.Current.GetResourceValue("FirewallMessage"), false);
 					return;
 				}
 			}
@@ -572,7 +570,7 @@ namespace YoutubeGrabber
 			resources.ApplyResources(this.reasonsLink, "reasonsLink");
 			this.reasonsLink.BackColor = System.Drawing.Color.Transparent;
 			this.reasonsLink.DisabledLinkColor = System.Drawing.Color.Gray;
-			this.reasonsLink.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(0)), ((System.Byte)(0)), ((System.Byte)(64)));
+			this.reasonsLink.ForeColor = System.Drawing.Color.FromArgb(0, 0, 64);
 			this.reasonsLink.LinkColor = System.Drawing.Color.White;
 			this.reasonsLink.Name = "reasonsLink";
 			this.reasonsLink.TabStop = true;
@@ -584,7 +582,7 @@ namespace YoutubeGrabber
 			resources.ApplyResources(this.tellFriendsLink, "tellFriendsLink");
 			this.tellFriendsLink.BackColor = System.Drawing.Color.Transparent;
 			this.tellFriendsLink.DisabledLinkColor = System.Drawing.Color.Gray;
-			this.tellFriendsLink.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(0)), ((System.Byte)(0)), ((System.Byte)(64)));
+			this.tellFriendsLink.ForeColor = System.Drawing.Color.FromArgb(0, 0, 64);
 			this.tellFriendsLink.LinkColor = System.Drawing.Color.White;
 			this.tellFriendsLink.Name = "tellFriendsLink";
 			this.tellFriendsLink.TabStop = true;
@@ -729,7 +727,7 @@ namespace YoutubeGrabber
 			this.AccessibleName = null;
 			resources.ApplyResources(this, "$this");
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			this.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(0)), ((System.Byte)(0)), ((System.Byte)(64)));
+			this.BackColor = System.Drawing.Color.FromArgb(0, 0, 64);
 			this.BackgroundImage = null;
 			this.Controls.Add(this.linkLabelCancel);
 			this.Controls.Add(this.labelRemaining);

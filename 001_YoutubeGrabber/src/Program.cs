@@ -76,11 +76,10 @@ namespace YoutubeGrabber
         {
             // ExitHandler is subscribed once however many errors come. Exceptions other than
             // NonCriticalException are passed as critical.
-            ErrorManager current = ErrorManager.Current;
-            current.ExitApplicationHandler -= new EventHandler(ExitHandler);
-            current.ExitApplicationHandler += new EventHandler(ExitHandler);
+            ErrorManager.Current.ExitApplicationHandler -= new EventHandler(ExitHandler);
+            ErrorManager.Current.ExitApplicationHandler += new EventHandler(ExitHandler);
             ErrorManager.Current.HandleError(
-                e.Exception.StackTrace, e.Exception.Message, (e.Exception is NonCriticalException) ? false : true);
+                e.Exception.StackTrace, e.Exception.Message, !(e.Exception is NonCriticalException));
         }
 
         /// <summary>
@@ -216,9 +215,9 @@ namespace YoutubeGrabber
         /// </summary>
         private static void OpenVersionInfoPage(string filePath)
         {
-            StreamReader sw = new StreamReader(filePath);
-            string savedUrl = sw.ReadLine();
-            sw.Close();
+            StreamReader sr = new StreamReader(filePath);
+            string savedUrl = sr.ReadLine();
+            sr.Close();
 
             System.Diagnostics.Process.Start(savedUrl);
         }

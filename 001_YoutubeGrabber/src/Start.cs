@@ -110,7 +110,6 @@ namespace YoutubeGrabber
         private void ButtonBrowseClickHandler(object sender, EventArgs e)
         {
             FolderBrowserDialog fd = new FolderBrowserDialog();
-            Format sf = GetSelectedFormat();
 
             fd.SelectedPath = textBoxFolder.Text;
 
@@ -273,9 +272,9 @@ namespace YoutubeGrabber
                 return;
             }
 
-            FormsContainer.Instance.Add("download", new Download(CheckForHttps(url.Text), selectedFormat, GetResolution(), filePath, destinationFileName, checkBoxHd.Checked));   
+            FormsContainer.Instance.Add("download", new Download(CheckForHttps(url.Text), selectedFormat, resolution, filePath, destinationFileName, checkBoxHd.Checked));   
             // A custom file name applies to one download only and is cleared afterwards.
-            destinationFileName = "";//// use name only once      
+            destinationFileName = "";
         }
 
         private string CheckForHttps(string url)

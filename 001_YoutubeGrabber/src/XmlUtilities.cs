@@ -23,7 +23,7 @@ namespace YoutubeGrabber
                 {
                     // DiffGram mode must match the mode used by SaveDefaultSettings, or the rows
                     // are not read back.
-                    ds.ReadXml(FileManager.GetFileInLocalDataFolder(ConfigurationManager.AppSettings["appTypeCode"] + ds.DataSetName + ".xml"), XmlReadMode.DiffGram);
+                    ds.ReadXml(filePath, XmlReadMode.DiffGram);
                     // Only row 0 is read; with no rows, or a null cell, the index or cast throws
                     // and the catch removes the file.
                     DefaultSettings dSettings = new DefaultSettings(
@@ -72,13 +72,13 @@ namespace YoutubeGrabber
             // Renaming the DataSet changes the settings file name, so settings saved earlier stop
             // loading.
             DataSet ds = new DataSet("FlvConverterDefaultSettings");
-            DataTable dt1 = new DataTable("Settings");
-            dt1.Columns.Add("DownloadVideoFormatIndex", typeof(int));
-            dt1.Columns.Add("DownloadQualityIndex", typeof(int));
-            dt1.Columns.Add("DownloadSaveInPath", typeof(string));
-            dt1.Columns.Add("DownloadCulture", typeof(string));
+            DataTable table = new DataTable("Settings");
+            table.Columns.Add("DownloadVideoFormatIndex", typeof(int));
+            table.Columns.Add("DownloadQualityIndex", typeof(int));
+            table.Columns.Add("DownloadSaveInPath", typeof(string));
+            table.Columns.Add("DownloadCulture", typeof(string));
 
-            ds.Tables.Add(dt1);
+            ds.Tables.Add(table);
             return ds;
         }
 

@@ -11,7 +11,7 @@ namespace AllaVik.Business.Controls
     {
         #region Variables
 
-        private int progress; // progress perecentage (0-100)
+        private int progress; // progress percentage (0-100)
         private Image emptyBar; // image representing one empty unit
         private Image fullBar; // image representing one full unit
 
@@ -135,7 +135,7 @@ namespace AllaVik.Business.Controls
                 // width of 200 at progress 45 gives 200 * 0.01 * 45 = 90 pixels. Above 100 the
                 // rectangle grows wider than the image, but an unscaled draw never exceeds the
                 // image width.
-                e.Graphics.DrawImageUnscaledAndClipped(fullBar, new Rectangle(0, 0, (int)((float)fullBar.Width * 0.01 * (float)progress), fullBar.Height));
+                e.Graphics.DrawImageUnscaledAndClipped(fullBar, new Rectangle(0, 0, (int)(fullBar.Width * 0.01 * progress), fullBar.Height));
             }
             base.OnPaint(e);
         }

@@ -73,7 +73,6 @@ namespace AllaVik.Business.Controls
                 blinkTimer.Control.ForeColor = blinkTimer.OwnColor;
                 running.Remove(blinkTimer.Control);
                 blinkTimer.Dispose();
-                blinkTimer = null;
             }
             else // blink..
                 blinkTimer.Control.ForeColor = blinkTimer.Control.ForeColor == blinkTimer.BlinkColor ? blinkTimer.OwnColor : blinkTimer.BlinkColor;

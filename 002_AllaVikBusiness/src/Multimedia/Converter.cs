@@ -316,7 +316,7 @@ namespace AllaVik.Business.Multimedia
                     int progressPercentage = (int)(progress / (movieDurationInSeconds / 100));
                     if (progressPercentage > 0)
                     {
-                        ProgressHandler((int)(progress / (movieDurationInSeconds / 100)), InputFile, this);
+                        ProgressHandler(progressPercentage, InputFile, this);
                     }
                 }
                 sr.Close();
