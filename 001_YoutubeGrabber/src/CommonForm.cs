@@ -38,7 +38,7 @@ namespace YoutubeGrabber
 
             // Controls are collected first and reparented afterwards, because changing Parent
             // removes them from where.Controls while it is being enumerated.
-            List<Control> fooling = new List<Control>();
+            List<Control> controlsToMove = new List<Control>();
 
             foreach (Control control in where.Controls)
             {
@@ -51,11 +51,11 @@ namespace YoutubeGrabber
                 // they are unless listed themselves.
                 if (allowedChildren.Contains(control.GetType()))
                 {
-                    fooling.Add(control);
+                    controlsToMove.Add(control);
                 }
             }
 
-            foreach (Control control in fooling)
+            foreach (Control control in controlsToMove)
             {
                 // A Tag of "NotDecorate" keeps the control's own back color but it is still moved
                 // onto the background.
@@ -132,7 +132,7 @@ namespace YoutubeGrabber
         }
 
         /// <summary>
-        /// Changes form'as the resource culture
+        /// Changes the form's resource culture
         /// </summary>
         protected void ChangeLanguage(CultureInfo culture)
         {

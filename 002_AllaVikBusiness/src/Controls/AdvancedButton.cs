@@ -4,12 +4,12 @@ using System.Windows.Forms;
 
 namespace AllaVik.Business.Controls
 {
-    // Represents a button witch has three states: normal, mouse on and mouse down (active)
+    // Represents a button which has three states: normal, mouse on and mouse down (active)
     public class AdvancedButton : Control
     {
         #region Variables
 
-        // three images, one for normal state, one fo mouse on state and one for active (mouse down) state
+        // three images, one for normal state, one for mouse on state and one for active (mouse down) state
         private Image normal;
         private Image mouseOn;
         private Image active;

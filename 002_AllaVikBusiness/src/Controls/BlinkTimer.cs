@@ -46,7 +46,7 @@ namespace AllaVik.Business.Controls
             }
             blinkTimer = new BlinkTimer(controlToBlink);
             running[controlToBlink] = blinkTimer;
-            blinkTimer.Interval = 100; // faster than 100 is sometimes to fast for the eye to notice. It can only be slowed if desired.
+            blinkTimer.Interval = 100; // faster than 100 is sometimes too fast for the eye to notice. It can only be slowed if desired.
             // This is a Windows Forms timer, so ticks run on the UI thread and may set ForeColor
             // directly. Blink must be called from a thread with a message loop.
             blinkTimer.Tick += new EventHandler(BlinkTimer_Tick);

@@ -4,7 +4,7 @@ using System.Drawing;
 namespace AllaVik.Business.Controls
 {
     /// <summary>
-    /// representents a link label that can blink 
+    /// represents a link label that can blink 
     /// </summary>
     public class BlinkableLinkLabel : LinkLabel
     {
