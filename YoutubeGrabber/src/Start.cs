@@ -381,10 +381,10 @@ namespace YoutubeGrabber
         /// </summary>
         private void UpdatesFoundHandler(object sender, EventArgs e)
         {
-            BeginInvoke(new EventHandler(BlinkUpdatesLink));
+            BeginInvoke(new EventHandler(ShowUpdatesAvailable));
         }
 
-        private void BlinkUpdatesLink(object sender, EventArgs e)
+        private void ShowUpdatesAvailable(object sender, EventArgs e)
         {
             linkLabelUpdates.Text = "Updates available";
         }
